@@ -24,7 +24,11 @@ namespace DAIToolsSuite_Loader {
             DAIToolsProjectRelease Release = null;
             // XmlResolver is null so external entities and DTD references are not fetched.
             using (XmlReader reader = new XmlTextReader(stream) { XmlResolver = null }) {
-                while (reader.Read()) {
+                // True after ReadInnerXml, which already leaves the reader on the next node, so the
+                // loop handles that node without reading past it.
+                bool positioned = false;
+                while (positioned || reader.Read()) {
+                    positioned = false;
                     if (reader.NodeType != XmlNodeType.Element)
                         continue;
                     if (reader.Name == "DAIToolsProjectList") {
@@ -34,6 +38,7 @@ namespace DAIToolsSuite_Loader {
                         // ReadInnerXml moves the reader past this element, so any elements inside
                         // it are kept as text and not parsed as projects or releases.
                         Announcements = reader.ReadInnerXml();
+                        positioned = true;
                     } else if (reader.Name == "DAIToolsProject") {
                         Project = new DAIToolsProject();
                         Projects.Add(Project);
@@ -56,6 +61,7 @@ namespace DAIToolsSuite_Loader {
                         Branch.StableReleases.Add(Release);
                     } else if (Release != null && reader.Name == "ReleaseNotes") {
                         Release.ReleaseNotes = reader.ReadInnerXml();
+                        positioned = true;
                     }
                 }
             }
