@@ -10,9 +10,10 @@ public class DAIToolsProjectListTests {
         return new DAIToolsProjectList(new MemoryStream(Encoding.UTF8.GetBytes(xml)));
     }
 
-    static string Catalogue(string project, string branch, string release) {
-        return "<DAIToolsProjectList><DAIToolsProject Name=\"" + project + "\"><DAIToolsProjectBranch Name=\"" + branch
-            + "\"><StableRelease Name=\"" + release + "\"/></DAIToolsProjectBranch></DAIToolsProject></DAIToolsProjectList>";
+    static DAIToolsProjectRelease ParsedRelease(string project, string branch, string release) {
+        return Parse("<DAIToolsProjectList><DAIToolsProject Name=\"" + project + "\"><DAIToolsProjectBranch Name=\"" + branch
+            + "\"><StableRelease Name=\"" + release + "\"/></DAIToolsProjectBranch></DAIToolsProject></DAIToolsProjectList>")
+            .Projects[0].Branches[0].StableReleases[0];
     }
 
     [Fact]
@@ -76,15 +77,14 @@ public class DAIToolsProjectListTests {
 
     [Fact]
     public void GivesInstallPath() {
-        DAIToolsProjectRelease release = Parse(Catalogue("Tool", "Main", "1.0")).Projects[0].Branches[0].StableReleases[0];
-        Assert.Equal("Tool\\Main\\1.0", release.GetInstallPath());
+        Assert.Equal("Tool\\Main\\1.0", ParsedRelease("Tool", "Main", "1.0").GetInstallPath());
     }
 
     [Fact]
     public void RefusesInstallPathThatLeavesItsFolder() {
         foreach (string bad in new[] { ".", "..", "a/b" }) {
-            foreach (DAIToolsProjectList list in new[] { Parse(Catalogue(bad, "Main", "1.0")), Parse(Catalogue("Tool", bad, "1.0")), Parse(Catalogue("Tool", "Main", bad)) }) {
-                Assert.Throws<InvalidDataException>(() => list.Projects[0].Branches[0].StableReleases[0].GetInstallPath());
+            foreach (DAIToolsProjectRelease release in new[] { ParsedRelease(bad, "Main", "1.0"), ParsedRelease("Tool", bad, "1.0"), ParsedRelease("Tool", "Main", bad) }) {
+                Assert.Throws<InvalidDataException>(() => release.GetInstallPath());
             }
         }
     }
